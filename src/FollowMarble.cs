@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Trails the marble from behind its direction of travel and keeps looking at it.
+/// </summary>
+public class FollowMarble : MonoBehaviour
+{
+    public GameObject target;
+    public Vector3 offset;
+    public float distance;
+
+    public bool following;
+    public float cameraSpeed;
+
+    Rigidbody marbleRigidBody;
+
+    private void Awake()
+    {
+        marbleRigidBody = target.GetComponent<Rigidbody>();
+    }
+
+    void Update()
+    {
+        Follow();
+        RotateCamera();
+    }
+
+    void Follow()
+    {
+        if (following)
+        {
+            // Unit velocity divided by distance, so a larger distance puts the camera closer; at
+            // rest the vector is zero and only offset applies.
+            Vector3 v3 = new Vector3(marbleRigidBody.velocity.x, marbleRigidBody.velocity.y, marbleRigidBody.velocity.z).normalized / distance;
+            Vector3 newPos = target.transform.position - v3 + offset;
+            // cameraSpeed is a per-frame fraction, 0 freezes the camera and 1 snaps it.
+            transform.position = Vector3.Lerp(transform.position, newPos, cameraSpeed);
+        }
+    }
+
+    void RotateCamera()
+    {
+        if (following)
+        {
+            transform.LookAt(target.transform);
+        }
+    }
+}
