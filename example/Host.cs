@@ -37,11 +37,12 @@ public static partial class Host
         if (words.Length == 0) return;
         if (int.TryParse(words[0], out int frames) && frames >= 0)
         {
-            var keys = words.Skip(1).ToArray();
-            if (keys.Any(k => !Enum.GetNames<KeyCode>().Contains(k))) { Console.WriteLine("keys are A, D, E, S and W"); return; }
+            var names = words.Skip(1).ToArray();
+            if (names.Any(k => !Enum.GetNames<KeyCode>().Contains(k))) { Console.WriteLine("keys are A, D, E, S and W"); return; }
+            var keys = names.Select(Enum.Parse<KeyCode>).ToArray();
             for (int i = 0; i < frames; i++)
             {
-                Input.Hold(keys.Select(Enum.Parse<KeyCode>).ToArray());
+                Input.Hold(keys);
                 Frame();
             }
             Input.Hold();
