@@ -58,9 +58,9 @@ public static partial class Host
         {
             var target = Find(words[1]);
             if (target is null) return;
-            var found = target.GetComponents<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(words[2]) is not null);
-            if (found is null) { Console.WriteLine($"{words[1]} has no method {words[2]}"); return; }
-            found.GetType().GetMethod(words[2]).Invoke(found, words.Length == 4 ? new object[] { int.Parse(words[3]) } : null);
+            var (behaviour, method) = target.GetComponents<MonoBehaviour>().Select(b => (b, b.GetType().GetMethod(words[2]))).FirstOrDefault(p => p.Item2 is not null);
+            if (method is null) { Console.WriteLine($"{words[1]} has no method {words[2]}"); return; }
+            method.Invoke(behaviour, words.Length == 4 ? new object[] { int.Parse(words[3]) } : null);
             Engine.SwitchScene();
         }
         else if (words[0] == "look" && words.Length == 1) Look();
