@@ -98,7 +98,7 @@ public static partial class Host
         var follow = marbleCamera.AddComponent<FollowMarble>();
         follow.target = marble;
         follow.offset = new Vector3(0, 2, 0);
-        follow.distance = 0.25f;
+        follow.distance = 4;
         follow.following = true;
         follow.cameraSpeed = 0.1f;
 

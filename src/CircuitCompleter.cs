@@ -76,9 +76,9 @@ public class CircuitCompleter : MonoBehaviour
     void Update()
     {
         //Si esta dentro, tiene un pickable en el maletero y ha pulsado e
-        if (playerInside && playerHasPickable && Input.GetKeyDown(KeyCode.E))
+        if (playerInside && playerHasPickable && pM.pickedUp && Input.GetKeyDown(KeyCode.E))
         {
-            // Only reached with playerHasPickable set, so pickableTaken was set by TakePickable.
+            // Only reached while a part is carried, so pickableTaken was set by TakePickable.
             InsertPickable(pM.pickableTaken);
         }
     }

@@ -29,9 +29,9 @@ public class FollowMarble : MonoBehaviour
     {
         if (following)
         {
-            // Unit velocity divided by distance, so a larger distance puts the camera closer; at
-            // rest the vector is zero and only offset applies.
-            Vector3 v3 = new Vector3(marbleRigidBody.velocity.x, marbleRigidBody.velocity.y, marbleRigidBody.velocity.z).normalized / distance;
+            // Unit velocity times distance, so the camera stays distance behind; at rest the vector
+            // is zero and only offset applies.
+            Vector3 v3 = new Vector3(marbleRigidBody.velocity.x, marbleRigidBody.velocity.y, marbleRigidBody.velocity.z).normalized * distance;
             Vector3 newPos = target.transform.position - v3 + offset;
             // cameraSpeed is a per-frame fraction, 0 freezes the camera and 1 snaps it.
             transform.position = Vector3.Lerp(transform.position, newPos, cameraSpeed);

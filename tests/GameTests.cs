@@ -127,6 +127,8 @@ public class GameTests
         Assert.True(Shown("Slot1") && Shown("CheckPoint1") && Shown("MarbleCamera"));
         Assert.False(Shown("Slot2") || Shown("Part1") || Shown("CheckPoint0"));
         Assert.False(GameManager.instance.gamemodeKat);
+        Run("1 E");
+        Assert.Same(Obj("Mouth").transform, Obj("Part1").transform.parent);
     }
 
     [Fact]
