@@ -31,8 +31,8 @@ public class FollowMarble : MonoBehaviour
         {
             // Unit velocity times distance, so the camera stays distance behind; at rest the vector
             // is zero and only offset applies.
-            Vector3 v3 = new Vector3(marbleRigidBody.velocity.x, marbleRigidBody.velocity.y, marbleRigidBody.velocity.z).normalized * distance;
-            Vector3 newPos = target.transform.position - v3 + offset;
+            Vector3 behind = marbleRigidBody.velocity.normalized * distance;
+            Vector3 newPos = target.transform.position - behind + offset;
             // cameraSpeed is a per-frame fraction, 0 freezes the camera and 1 snaps it.
             transform.position = Vector3.Lerp(transform.position, newPos, cameraSpeed);
         }
