@@ -46,7 +46,7 @@ public class CircuitCompleter : MonoBehaviour
             Debug.Log("Fase 1");
             pickable.gameObject.SetActive(false);
             // The part shown in the circuit is chosen by phase, not by the part carried.
-            circuitPickables[gamePhase].gameObject.SetActive(true);
+            circuitPickables[gamePhase].SetActive(true);
             //Reseteamos PickableManager
             pM.EnablePickables();
             pM.pickedUp = false;

@@ -14,8 +14,8 @@ public class MainMenuController : MonoBehaviour
     {
         creditsPage.SetActive(false);
         controlsPage.SetActive(false);
-        box.gameObject.SetActive(true);
-        kat.gameObject.SetActive(true);
+        box.SetActive(true);
+        kat.SetActive(true);
     }
 
     public void PlayGame()
@@ -27,15 +27,15 @@ public class MainMenuController : MonoBehaviour
     public void Credits()
     {
         creditsPage.SetActive(true);
-        box.gameObject.SetActive(false);
-        kat.gameObject.SetActive(false);
+        box.SetActive(false);
+        kat.SetActive(false);
     }
 
     public void Controls()
     {
         controlsPage.SetActive(true);
-        box.gameObject.SetActive(false);
-        kat.gameObject.SetActive(false);
+        box.SetActive(false);
+        kat.SetActive(false);
     }
 
     public void ExitGame()
