@@ -5,18 +5,18 @@ using UnityEngine;
 /// </summary>
 public class MarbleDeathTrigger : MonoBehaviour
 {
-    MarbleCheckPoints mC;
+    MarbleCheckPoints marbleCheckPoints;
 
     private void Awake()
     {
-        mC = FindObjectOfType<MarbleCheckPoints>();
+        marbleCheckPoints = FindObjectOfType<MarbleCheckPoints>();
     }
 
     private void OnTriggerEnter(Collider other)
     {
         if(other.CompareTag("Marble"))
         {
-            mC.LoadMarbleOnLastCheckpoint();
+            marbleCheckPoints.LoadMarbleOnLastCheckpoint();
         }
     }
 
@@ -25,7 +25,7 @@ public class MarbleDeathTrigger : MonoBehaviour
         // Stay also resets, so a marble that respawns inside the trigger keeps being reset.
         if (other.CompareTag("Marble"))
         {
-            mC.LoadMarbleOnLastCheckpoint();
+            marbleCheckPoints.LoadMarbleOnLastCheckpoint();
         }
     }
 }
